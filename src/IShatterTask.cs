@@ -1,0 +1,7 @@
+/// <summary>
+/// A unit of shatter work, carried out by calling Run.
+/// </summary>
+public interface IShatterTask
+{
+	void Run();
+}

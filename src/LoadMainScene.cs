@@ -1,0 +1,15 @@
+/*
+ * Loads the scene named MainScene when its button handler runs.
+ */
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadMainScene : MonoBehaviour 
+{
+    public LoadMainScene() { }
+
+    public void ClickLoadBut()
+    {
+        SceneManager.LoadScene("MainScene");    
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NewEye : MonoBehaviour
+{
+    public void InstEye()
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class ResetSceneBut : Singleton<ResetSceneBut>
+{
+
+    GameObject resetSceneBut;
+	void Start () {
+        resetSceneBut = ButMgr.Self.GetButByIndex(ButMgr.ButIndex.ResetScene);
+        resetSceneBut.GetComponent<Button>().onClick.AddListener(PlayResetScene);
+
+    }
+	
+    public void PlayResetScene()
+    {
+        RestSceneFunction();
+    }
+    private void RestSceneFunction()
+    {
+        SceneManager.LoadScene("MainScene");
+    }
+}
