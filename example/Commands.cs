@@ -41,16 +41,16 @@ public static class Commands
             case "key":
                 var key = Enum.Parse<KeyCode>(arg);
                 Input.Key(key);
-                if (key == KeyCode.Backspace && field && field.text.Length > 0) field.text = field.text.Substring(0, field.text.Length - 1);
+                if (key == KeyCode.Backspace && field && field.text.Length > 0) Player.Try(() => field.text = field.text.Substring(0, field.text.Length - 1));
                 break;
             case "type":
-                if (field) field.text += arg;
+                if (field) Player.Try(() => field.text += arg);
                 break;
             case "return":
                 if (field)
                 {
                     field.DeactivateInputField();
-                    field.onEndEdit.Invoke(field.text);
+                    Player.Try(() => field.onEndEdit.Invoke(field.text));
                 }
                 break;
             case "frame":
@@ -76,7 +76,7 @@ public static class Commands
     static void Pointer(string command, GameObject target, string[] numbers)
     {
         var data = new PointerEventData { position = Input.mousePosition };
-        if (command == "slide") target.GetComponent<Slider>().value = float.Parse(numbers[1]);
+        if (command == "slide") Player.Try(() => target.GetComponent<Slider>().value = float.Parse(numbers[1]));
         if (command == "click" || command == "down") ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(target, data, (h, d) => h.OnPointerDown(d));
         if (command == "click" || command == "up") ExecuteEvents.ExecuteHierarchy<IPointerUpHandler>(target, data, (h, d) => h.OnPointerUp(d));
         if (command == "click") ExecuteEvents.ExecuteHierarchy<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));

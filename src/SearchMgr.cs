@@ -47,8 +47,8 @@ public class SearchMgr : MonoBehaviour
 
     void ShowResultUI(System.Collections.Generic.List<string> names)
     {
-        m_ResultUI.InitWithList(names);
         m_ResultUI.gameObject.SetActive(true);
+        m_ResultUI.InitWithList(names);
     }
 
     public void OnSelectItem(GameObject obj)
