@@ -24,9 +24,9 @@ public class SelectModelMgr : MonoBehaviour
             else
             {
                 butSpriteMgrScript.SetSelectOldColor(SelectObj);
-                SelectObj = null;
                 AppMgr.Self.HideSelectCtrlScript.Refresh();
                 AppMgr.Self.FadeSelectCtrlScript.Refresh();
+                SelectObj = null;
             }
         }
         else
