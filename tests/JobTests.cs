@@ -163,10 +163,22 @@ public class JobTests : ExampleTest
     public void Separate()
     {
         var models = Find("Models");
+        Run("click AnnBut");
+        Draw("Rib_1", 300, 200);
         Run("click SeparateBut");
         var animator = models.GetComponent<Animator>();
         Assert.Equal((true, 0), (animator.enabled, animator.state));
-        Run("frame 25", "click SeparateBut");
+        var rib = Find("Models/Rib_1").transform;
+        var end = Find("LineEndPos").transform;
+        var line = Find("Line(Clone)").GetComponent<LineRenderer>();
+        rib.position += Vector3.up;
+        Run("frame");
+        Assert.True(line.GetPosition(1) == end.position);
+        Run("frame 20");
+        rib.position += Vector3.up;
+        Run("frame");
+        Assert.False(line.GetPosition(1) == end.position);
+        Run("click SeparateBut");
         Assert.False(models);
     }
 
