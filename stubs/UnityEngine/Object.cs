@@ -155,7 +155,6 @@ namespace UnityEngine
         [NonSerialized] internal bool isAsset;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool inScene)
         {

@@ -59,7 +59,7 @@ namespace UnityEngine
         [System.NonSerialized] bool ownMaterials;
 
         public Material sharedMaterial { get => sharedMaterials.FirstOrDefault(); set => sharedMaterials = new[] { value }; }
-        public Material material { get => materials.FirstOrDefault(); set => sharedMaterial = value; }
+        public Material material => materials.FirstOrDefault();
 
         // as in Unity, the first read gives this renderer its own copies
         public Material[] materials
@@ -81,7 +81,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         public Vector3[] positions = new Vector3[2];
-        public int positionCount => positions.Length;
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public Vector3 GetPosition(int index) => positions[index];
     }
@@ -103,7 +102,6 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point;
         public float distance;
-        public Transform transform => collider.transform;
     }
 
     public abstract class Collider : Component

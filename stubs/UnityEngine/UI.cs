@@ -68,7 +68,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] UnityAction calls;
         public void AddListener(UnityAction call) => calls += call;
-        public void RemoveListener(UnityAction call) => calls -= call;
         public void Invoke()
         {
             InvokePersistent(new object[0]);
@@ -80,7 +79,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] UnityAction<T0> calls;
         public void AddListener(UnityAction<T0> call) => calls += call;
-        public void RemoveListener(UnityAction<T0> call) => calls -= call;
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });
