@@ -72,7 +72,7 @@ namespace UnityEngine
 
         internal static void Awaken(GameObject go)
         {
-            foreach (var m in Tree(go, false).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) Awaken(m);
+            foreach (var m in go.GetComponentsInChildren<MonoBehaviour>()) Awaken(m);
         }
 
         internal static void Awaken(MonoBehaviour m)
