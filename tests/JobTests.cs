@@ -76,8 +76,8 @@ public class JobTests : ExampleTest
     [Fact]
     public void Navigator()
     {
-        Run("click Navigation");
-        Run(MouseAt("Navigator/BackRot"));
+        // the pointer is on BackRot's place when the Navigator is shown: its Start saves the colour first
+        Run("mouse 1830 867", "click Navigation");
         Assert.Equal(Color.black, Mat("Navigator/BackRot").color);
         Run("press 0", "release 0", "mouse 5 5");
         Assert.Equal(new Color(0, 1, 1), Mat("Navigator/BackRot").color);

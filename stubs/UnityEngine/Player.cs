@@ -92,7 +92,6 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(name);
             }
-            MouseMessages();
             List<MonoBehaviour> waiting;
             while ((waiting = Components<MonoBehaviour>().Where(m => !m.started && m.enabled).ToList()).Count > 0)
             {
@@ -102,6 +101,7 @@ namespace UnityEngine
                     Send(m, "Start");
                 }
             }
+            MouseMessages();
             foreach (var m in Components<MonoBehaviour>())
             {
                 if (m && m.enabled && m.started && m.gameObject.activeInHierarchy) Send(m, "Update");
