@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class MouseSplit : Singleton<MouseSplit>
@@ -22,15 +23,30 @@ public class MouseSplit : Singleton<MouseSplit>
         }
     }
 
-    //相机和屏幕上的划线确定切割平面，切开平面经过的每个骨骼
+    //相机和屏幕上的划线确定切割平面，切开划线经过的每个骨骼
     private void Cut(Vector3 start, Vector3 end)
     {
         Camera cam = Camera.main;
         Vector3 camPos = cam.transform.position;
         Vector3 startWorld = cam.ScreenToWorldPoint(new Vector3(start.x, start.y, 1));
         Vector3 endWorld = cam.ScreenToWorldPoint(new Vector3(end.x, end.y, 1));
-        MeshCollider[] colliders = OtherModelsMgr.Self.GetModelParent().GetComponentsInChildren<MeshCollider>();
-        for (int i = 0; i < colliders.Length; i++)
+        List<MeshCollider> models = new List<MeshCollider>(OtherModelsMgr.Self.GetModelParent().GetComponentsInChildren<MeshCollider>());
+        List<MeshCollider> colliders = new List<MeshCollider>();
+        //沿划线每隔几个像素从相机发射线，收集碰到的骨骼
+        int steps = (int)((end - start).magnitude / 4) + 1;
+        for (int i = 0; i <= steps; i++)
+        {
+            RaycastHit hit;
+            if (Physics.Raycast(cam.ScreenPointToRay(Vector3.Lerp(start, end, (float)i / steps)), out hit))
+            {
+                MeshCollider collider = hit.collider as MeshCollider;
+                if (models.Contains(collider) && !colliders.Contains(collider))
+                {
+                    colliders.Add(collider);
+                }
+            }
+        }
+        for (int i = 0; i < colliders.Count; i++)
         {
             //平面换到骨骼的局部空间（含缩放）
             Transform bone = colliders[i].transform;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,21 +19,26 @@ public class CutTests : ExampleTest
     static Vector3 Normal(Vector3[] v, int[] t, int i) => Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]);
 
     [Fact]
-    public void DragCutsTheCrossedBoneIntoTwoClosedPiecesAndSeparateJoinsIt()
+    public void DragCutsTheBonesUnderTheStrokeIntoTwoClosedPiecesAndSeparateJoinsThem()
     {
-        var bone = Find("Models/Sternum");
+        var bone = Find("Models/Rib_1");
         var models = Find("Models").transform;
-        Vector3 cam = Camera.main.transform.position, p1 = new Vector3(-3, bone.transform.position.y, 0), p2 = new Vector3(3, p1.y, 0);
-        Run("click Cut", MouseAt(p1), "press 0", MouseAt(p2), "release 0");
-
-        var pieces = Enumerable.Range(0, models.childCount).Select(i => models.GetChild(i).gameObject)
+        List<GameObject> Pieces() => Enumerable.Range(0, models.childCount).Select(i => models.GetChild(i).gameObject)
             .Where(g => !ModelsMgr.Self.GetBonesList().Contains(g)).ToList();
+        // a stroke off the model, whose line crosses the femurs, cuts nothing
+        Run("click Cut", "mouse 100 259", "press 0", "mouse 300 259", "release 0");
+        Assert.Empty(Pieces());
+        // a short stroke over Rib_1 alone: Rib_2 on its line beyond an end stays whole
+        Vector3 cam = Camera.main.transform.position, p1 = bone.transform.position + Vector3.up * 0.3f, p2 = bone.transform.position - Vector3.up * 0.3f;
+        Run(MouseAt(p1), "press 0", MouseAt(p2), "release 0");
+
+        var pieces = Pieces();
         Assert.Equal(2, pieces.Count);
         Assert.False(bone.activeSelf);
         var n = Vector3.Cross(p1 - cam, p2 - cam).normalized;
         var sides = pieces.Select(p =>
         {
-            Assert.Equal("Sternum", p.name);
+            Assert.Equal("Rib_1", p.name);
             Assert.True(p.activeSelf);
             var mesh = p.GetComponent<MeshFilter>().sharedMesh;
             Assert.Same(mesh, p.GetComponent<MeshCollider>().sharedMesh);
