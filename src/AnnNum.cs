@@ -38,10 +38,6 @@ public class AnnNum : AnnMgr
                 AddCube();
             }
         }
-        else
-        {
-            AddCube();
-        }
     }
 
     private void ReduceCube()

@@ -16,11 +16,13 @@ public class FullScreen : HighlightBut
 
     public void ClickFullScreenBut()
     {
+        isFullScreen = true;
         Screen.SetResolution(1920, 1080, true);
     }
 
     public void ClickWindowBut()
     {
+        isFullScreen = false;
         Screen.SetResolution(1920, 1080, false);
     }
 }

@@ -25,7 +25,7 @@ public class LoadDate:Singleton<LoadDate> {
             using (IDbCommand com = connection.CreateCommand())
             {
                 com.CommandText = "select * from Info";
-                IDataReader reader = com.ExecuteReader();
+                using IDataReader reader = com.ExecuteReader();
                 while (reader.Read())
                 {
                     string nNameEn = reader["name_en"] as string;

@@ -15,7 +15,7 @@ public class ModelsControl : MonoBehaviour
 
     /// <summary>
     /// rotValue is in degrees per unit of mouse axis. scaleValue is added or taken away on every
-    /// frame the wheel axis is nonzero.
+    /// frame the wheel axis is nonzero, unless taking it away would leave less than half a step.
     /// </summary>
     public float rotValue = 5;
     public float scaleValue = 0.1f;
@@ -40,10 +40,11 @@ public class ModelsControl : MonoBehaviour
             Singleton<AnnMgr>.Self.JudgeMove();
         }
 
-        if (Input.GetAxis("Mouse ScrollWheel") < 0)
+        if (Input.GetAxis("Mouse ScrollWheel") < 0 && transform.localScale.x - scaleValue > scaleValue / 2)
         {
             // The same step goes onto every axis; with scaleValue 0.1, a scale of 1 becomes 0.9
-            // after one frame of downward scroll.
+            // after one frame of downward scroll. A step that would leave less than half a step is
+            // not taken, so the model neither vanishes nor turns inside out.
             transform.localScale = new Vector3(transform.localScale.x - scaleValue, transform.localScale.y - scaleValue, transform.localScale.z - scaleValue);
             Singleton<AnnMgr>.Self.JudgeMove();
         }

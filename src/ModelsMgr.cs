@@ -105,7 +105,7 @@ public class ModelsMgr : Singleton<ModelsMgr>
         for (int i = 0; i < bonesNameList.Count; i++)
         {
             string temp = bonesNameList[i];
-            if (temp.StartsWith(str) && !temp.EndsWith(str))
+            if (temp.StartsWith(str) && temp != str)
             {
                 if (res.Count < searchMaxNum)
                 {
@@ -122,7 +122,7 @@ public class ModelsMgr : Singleton<ModelsMgr>
             for (int i = 0; i < bonesNameList.Count; i++)
             {
                 string temp = bonesNameList[i];
-                if (temp.Contains(str) && !temp.EndsWith(str) && !temp.StartsWith(str))
+                if (temp.Contains(str) && !temp.StartsWith(str))
                 {
                     if (res.Count < searchMaxNum)
                     {

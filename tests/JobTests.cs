@@ -67,6 +67,8 @@ public class JobTests : ExampleTest
         var grab = Camera.main.WorldToScreenPoint(models.position);
         Run(MouseAt("Models/Pelvis"), "press 2", "mouse 1060 446", "release 2");
         Assert.Equal(grab.x + 100, Camera.main.WorldToScreenPoint(models.position).x, 1);
+        for (int i = 0; i < 12; i++) Run("scroll -1");
+        Assert.Equal(0.1f, models.localScale.x, 4);
         Run("slide Sensitivity 0");
         Assert.Equal((0.5f, 0.1f), (SetModelCtrl.Inst.rotValue, SetModelCtrl.Inst.scaleValue));
         Run("slide Sensitivity 2");
@@ -289,6 +291,8 @@ public class JobTests : ExampleTest
         Assert.Single(Find("Models").GetComponentsInChildren<AnnMove>());
         Run("slide AnnNumBut 3");
         Assert.Equal(3, Find("Models").GetComponentsInChildren<AnnMove>().Length);
+        Run("slide AnnNumBut 2", MouseAt("AnnInputFieldRight(Clone)"), "key Delete", "slide AnnNumBut 1");
+        Assert.Single(Find("Models").GetComponentsInChildren<AnnMove>());
     }
 
     [Fact]
@@ -305,6 +309,8 @@ public class JobTests : ExampleTest
         Assert.Same(Find("Models/Rib_2"), AppMgr.Self.SelectModelMgrScript.GetSelectObj());
         Assert.Equal((3000, 2000), (Mat("Models/Rib_1").renderQueue, Mat("Models/Rib_2").renderQueue));
         Assert.Null(Find("Canvas/Results"));
+        Run("click SearchInput", "type _L");
+        Assert.Equal(new[] { "Femur_L" }, Find("Canvas/Results").GetComponentsInChildren<Button>().Select(b => b.name));
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public class RuleTests : ExampleTest
         Assert.Equal(new[] { "Rib_3" }, models.SearchName(" Rib_3 "));
         Assert.Equal(new[] { "Femur_L", "Femur_R" }, models.SearchName("Fem"));
         Assert.Equal(new[] { "Mandible", "Sternum" }, models.SearchName("n"));
-        Assert.Empty(models.SearchName("ull"));
+        Assert.Equal(new[] { "Skull" }, models.SearchName("ull"));
     }
 
     [Theory]
