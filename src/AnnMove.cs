@@ -3,16 +3,16 @@ using UnityEngine.UI;
 
 public class AnnMove : MonoBehaviour
 {
-    private Transform curPoitObj;
+    private Transform curPointObj;
     private Transform curInputObj;
     private Transform curEndPosObj;
-    private LineRenderer curList;
+    private LineRenderer curLine;
 
     void Start()
     {
-        curPoitObj = transform.Find("AnnPoit(Clone)");
+        curPointObj = transform.Find("AnnPoit(Clone)");
         curEndPosObj = transform.Find("LineEndPos");
-        curList = transform.GetComponentInChildren<LineRenderer>();
+        curLine = transform.GetComponentInChildren<LineRenderer>();
         curInputObj = transform.GetComponentInChildren<InputField>().transform;
     }
     public void Move()
@@ -26,8 +26,8 @@ public class AnnMove : MonoBehaviour
             return;
         }
         curInputObj.position = curEndPosObj.position;
-        curList.SetPosition(0, curPoitObj.position);
-        curList.SetPosition(1, curEndPosObj.position);
+        curLine.SetPosition(0, curPointObj.position);
+        curLine.SetPosition(1, curEndPosObj.position);
         curInputObj.LookAt(Camera.main.transform);
     }
 }

@@ -16,18 +16,18 @@ public class Annotation : Singleton<Annotation>
     //当前线父物体
     private GameObject curHighestParentObj;
     //当前画布
-    private GameObject curCavasObj;
+    private GameObject curCanvasObj;
     //当前输入框物体
     private GameObject curInputFieldObj;
     private Vector3 endPos = Vector3.zero;
     private bool isDrawing;
     private bool isRightInputField;
-    private GameObject AnnotationParent;
+    private GameObject annotationParent;
 
     void Start()
     {
         annButState = ButsMgr.Self.GetAnnBut().GetComponent<ButState>();
-        AnnotationParent = OtherModelsMgr.Self.GetModelParent();
+        annotationParent = OtherModelsMgr.Self.GetModelParent();
     }
 
     public void StartAnnotation(GameObject hitObj, Vector3 hitPos)
@@ -86,8 +86,8 @@ public class Annotation : Singleton<Annotation>
 
     private void InstCanvas()
     {
-        curCavasObj = Instantiate(Resources.Load("AnnCanvas")) as GameObject;
-        curCavasObj.transform.SetParent(curHighestParentObj.transform);
+        curCanvasObj = Instantiate(Resources.Load("AnnCanvas")) as GameObject;
+        curCanvasObj.transform.SetParent(curHighestParentObj.transform);
     }
 
     //实例化Line
@@ -114,7 +114,7 @@ public class Annotation : Singleton<Annotation>
             fieldPath = "AnnInputFieldLeft";
         }
         curInputFieldObj = Instantiate(Resources.Load(fieldPath), Vector3.up, Quaternion.identity) as GameObject;
-        curInputFieldObj.transform.SetParent(curCavasObj.transform);
+        curInputFieldObj.transform.SetParent(curCanvasObj.transform);
         curInputFieldObj.transform.position = endPos;
         curInputFieldObj.transform.LookAt(Camera.main.transform);
         curInputFieldObj.GetComponent<InputField>().ActivateInputField();
@@ -130,7 +130,7 @@ public class Annotation : Singleton<Annotation>
 
     public void JudgeMove()
     {
-        AnnMove[] annMove = AnnotationParent.GetComponentsInChildren<AnnMove>(true);
+        AnnMove[] annMove = annotationParent.GetComponentsInChildren<AnnMove>(true);
         for (int i = 0; i < annMove.Length; i++)
         {
             annMove[i].Move();

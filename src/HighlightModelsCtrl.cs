@@ -19,7 +19,7 @@ public class HighlightModelsCtrl : MonoBehaviour
     /// Both tints keep alpha 0.3 and differ only in RGB: white for normal, green for hover.
     /// </summary>
     Color normalColor = new Color(1, 1, 1, 0.3f);
-    Color hightColor = new Color(0, 1, 0, 0.3f);
+    Color highlightColor = new Color(0, 1, 0, 0.3f);
 
     void Update()
     {
@@ -95,7 +95,7 @@ public class HighlightModelsCtrl : MonoBehaviour
         var materials = obj.GetComponent<MeshRenderer>().materials;
         for (int i = 0; i < materials.Length; i++)
         {
-            materials[i].color = hightColor;
+            materials[i].color = highlightColor;
         }
     }
 }

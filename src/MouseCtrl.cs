@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class MouseCtrl : MonoBehaviour
 {
-    private Vector3 hitPoit;
+    private Vector3 hitPoint;
     void Update()
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -14,8 +14,8 @@ public class MouseCtrl : MonoBehaviour
                 switch (hitinfo.collider.tag)
                 {
                     case "ActiveModel":
-                        hitPoit = hitinfo.point;
-                        Annotation.Self.StartAnnotation(hitinfo.collider.gameObject, hitPoit);
+                        hitPoint = hitinfo.point;
+                        Annotation.Self.StartAnnotation(hitinfo.collider.gameObject, hitPoint);
                         MouseScreenPos();
                         break;
                     case "InputField":
@@ -44,8 +44,8 @@ public class MouseCtrl : MonoBehaviour
     //线的末端发生改变
     private void MouseScreenPos()
     {
-        var pointorScreenPos = Camera.main.WorldToScreenPoint(hitPoit);
-        var screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, pointorScreenPos.z);
+        var pointScreenPos = Camera.main.WorldToScreenPoint(hitPoint);
+        var screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, pointScreenPos.z);
         var endPos = Camera.main.ScreenToWorldPoint(screenPos);
         Annotation.Self.SetEndPos(endPos);
     }

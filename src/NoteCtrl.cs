@@ -7,7 +7,7 @@ public class NoteCtrl : Singleton<NoteCtrl>
     Text explanation;
     Text title;
     void Start () {
-        explanation = OtherModelsMgr.Self.GetexplanationText();
+        explanation = OtherModelsMgr.Self.GetExplanationText();
         title = OtherModelsMgr.Self.GetTitleText();
     }
 

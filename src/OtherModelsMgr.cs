@@ -26,7 +26,7 @@ public class OtherModelsMgr : Singleton<OtherModelsMgr>
     {
         return titleText;
     }
-    public Text GetexplanationText()
+    public Text GetExplanationText()
     {
         return explanationText;
     }

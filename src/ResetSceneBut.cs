@@ -14,9 +14,9 @@ public class ResetSceneBut : Singleton<ResetSceneBut>
 	
     public void PlayResetScene()
     {
-        RestSceneFunction();
+        ResetSceneFunction();
     }
-    private void RestSceneFunction()
+    private void ResetSceneFunction()
     {
         SceneManager.LoadScene("MainScene");
     }

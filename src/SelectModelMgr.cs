@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class SelectModelMgr : MonoBehaviour
 {
-    GameObject SelectObj;
+    GameObject selectObj;
     ButSpriteMgr butSpriteMgrScript;
 
     void Start()
@@ -13,31 +13,31 @@ public class SelectModelMgr : MonoBehaviour
 
     public void SetSelectObj(GameObject obj)
     {
-        if (SelectObj != null)
+        if (selectObj != null)
         {
-            if (SelectObj != obj)
+            if (selectObj != obj)
             {
-                butSpriteMgrScript.SetSelectOldColor(SelectObj);
-                SelectObj = obj;
-                butSpriteMgrScript.SetSelectColor(SelectObj);
+                butSpriteMgrScript.SetSelectOldColor(selectObj);
+                selectObj = obj;
+                butSpriteMgrScript.SetSelectColor(selectObj);
             }
             else
             {
-                butSpriteMgrScript.SetSelectOldColor(SelectObj);
+                butSpriteMgrScript.SetSelectOldColor(selectObj);
                 AppMgr.Self.HideSelectCtrlScript.Refresh();
                 AppMgr.Self.FadeSelectCtrlScript.Refresh();
-                SelectObj = null;
+                selectObj = null;
             }
         }
         else
         {
-            SelectObj = obj;
-            butSpriteMgrScript.SetSelectColor(SelectObj);
+            selectObj = obj;
+            butSpriteMgrScript.SetSelectColor(selectObj);
         }
-        NoteCtrl.Self.RefreshLabel(SelectObj);
+        NoteCtrl.Self.RefreshLabel(selectObj);
     }
     public GameObject GetSelectObj()
     {
-        return SelectObj;
+        return selectObj;
     }
 }
