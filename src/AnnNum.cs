@@ -18,29 +18,29 @@ public class AnnNum : AnnMgr
     }
     public void SliderCtrl(float i)
     {
-        StartCoroutine(JustActiveCube((int)i));
+        StartCoroutine(JustActiveAnn((int)i));
     }
-    IEnumerator JustActiveCube(int curCubeValue)
+    IEnumerator JustActiveAnn(int curAnnValue)
     {
         yield return new WaitForSeconds(0f);
-        int now = annObjsList.Count - curCubeValue;
+        int now = annObjsList.Count - curAnnValue;
         if (now > 0)
         {
-            for (float j = 0; j < now; j++)
+            for (int j = 0; j < now; j++)
             {
-                ReduceCube();
+                ReduceAnn();
             }
         }
         else if (now < 0)
         {
-            for (float j = 0; j > now; j--)
+            for (int j = 0; j > now; j--)
             {
-                AddCube();
+                AddAnn();
             }
         }
     }
 
-    private void ReduceCube()
+    private void ReduceAnn()
     {
         if (annObjsList.Count == 0)
         {
@@ -57,7 +57,7 @@ public class AnnNum : AnnMgr
         temp.SetActive(false);
     }
 
-    private void AddCube()
+    private void AddAnn()
     {
         if (annList.Count == 0)
         {

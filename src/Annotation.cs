@@ -36,7 +36,7 @@ public class Annotation : Singleton<Annotation>
         {
             return;
         }
-        InstReCube(hitObj, hitPos);
+        InstHighestParentObj(hitObj, hitPos);
         InstLine();
         InstPointObj(hitPos);
         InstCanvas();
@@ -70,7 +70,7 @@ public class Annotation : Singleton<Annotation>
         curHighestParentObj = null;
     }
 
-    private GameObject InstReCube(GameObject hitObj, Vector3 hitPos)
+    private GameObject InstHighestParentObj(GameObject hitObj, Vector3 hitPos)
     {
         curHighestParentObj = Instantiate(Resources.Load("Empty"), hitPos, Quaternion.identity) as GameObject;
         curHighestParentObj.transform.SetParent(hitObj.transform);
