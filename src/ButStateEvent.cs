@@ -12,20 +12,11 @@ public class ButStateEvent : NewButState
         Button button = GetComponent<Button>();
         // The handlers ignore the sender they receive and always act on this button.
         UIEventListener listener = button.gameObject.AddComponent<UIEventListener>();
-        listener.OnClick += new UIEventListener.UIEventProxy((gb) =>
-        {
-            SelectMenuBut();
-        });
+        listener.OnClick += gb => SelectMenuBut();
 
-        listener.OnMouseEnter += new UIEventListener.UIEventProxy((gb) =>
-        {
-            EnterBtnFunction();
-        });
+        listener.OnMouseEnter += gb => EnterBtnFunction();
 
-        listener.OnMouseExit += new UIEventListener.UIEventProxy((gb) =>
-        {
-            ExitBtnFunction();
-        });
+        listener.OnMouseExit += gb => ExitBtnFunction();
     }
 
     private void EnterBtnFunction()

@@ -68,7 +68,7 @@ public class FadeOthersCtrl : MonoBehaviour
             Dictionary<Material, int> mRenderQueueMap = ModelsMgr.Self.GetBonesMatRender();
             foreach (KeyValuePair<Material, int> item in mRenderQueueMap)
             {
-                if (item.Value == 2000)
+                if (item.Value == (int)UnityEngine.Rendering.RenderQueue.Geometry)
                 {
                     MatModeMgr.SetMaterialRenderingMode(item.Key, MatModeMgr.RenderingMode.Opaque);
                 }
@@ -82,8 +82,7 @@ public class FadeOthersCtrl : MonoBehaviour
 
     void SetSelectMat(Material material,bool enable)
     {
-        MatModeMgr.RenderingMode nMode;
-        nMode = enable == true ? MatModeMgr.RenderingMode.Opaque : MatModeMgr.RenderingMode.Fade;
+        MatModeMgr.RenderingMode nMode = enable ? MatModeMgr.RenderingMode.Opaque : MatModeMgr.RenderingMode.Fade;
         MatModeMgr.SetMaterialRenderingMode(material, nMode);
     }
 

@@ -32,8 +32,7 @@ public class FadeSelectCtrl : MonoBehaviour
         Material[] nMaterials = obj.GetComponent<MeshRenderer>().materials;
         for (int i = 0; i < nMaterials.Length; i++)
         {
-            MatModeMgr.RenderingMode nMode;
-            nMode = enable == true ? MatModeMgr.RenderingMode.Opaque : MatModeMgr.RenderingMode.Fade;
+            MatModeMgr.RenderingMode nMode = enable ? MatModeMgr.RenderingMode.Opaque : MatModeMgr.RenderingMode.Fade;
             MatModeMgr.SetMaterialRenderingMode(nMaterials[i], nMode);
         }
     }

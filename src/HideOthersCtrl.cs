@@ -37,8 +37,7 @@ public class HideOthersCtrl : MonoBehaviour
         List<GameObject> nBonesObj = ModelsMgr.Self.GetBonesList();
         for (int i = 0; i < nBonesObj.Count; i++)
         {
-            bool flage = enable == true ? true : false;
-            nBonesObj[i].SetActive(flage);
+            nBonesObj[i].SetActive(enable);
         }
     }
     void HideSelectModelsCtrl()

@@ -8,8 +8,6 @@ public class LoadDate:Singleton<LoadDate> {
     private Dictionary<string, string> mModelsNameCn = new Dictionary<string, string>();
     private Dictionary<string, string> mModelsExplanation = new Dictionary<string, string>();
 
-    public LoadDate() { }
-
     void Start ()
     {
         Load();

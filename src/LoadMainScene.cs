@@ -6,8 +6,6 @@ using UnityEngine.SceneManagement;
 
 public class LoadMainScene : MonoBehaviour 
 {
-    public LoadMainScene() { }
-
     public void ClickLoadBut()
     {
         SceneManager.LoadScene("MainScene");    

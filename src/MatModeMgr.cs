@@ -18,7 +18,7 @@ public class MatModeMgr : MonoBehaviour
                 material.DisableKeyword("_ALPHABLEND_ON");
                 material.DisableKeyword("_ALPHAPREMULTIPLY_ON");
                 material.renderQueue = -1;//在Unity5.6版和5.5.1f1版中，当切换到不透明时，需要这个来修复渲染模式#13
-                material.SetFloat("_IsTranslucen", (float)0);
+                material.SetFloat("_IsTranslucen", 0f);
                 break;
             case RenderingMode.Cutout:
                 //同样，此设置将改变你在RenderingMode下看到的Inspector中的值
@@ -47,7 +47,7 @@ public class MatModeMgr : MonoBehaviour
                 material.DisableKeyword("_ALPHABLEND_ON");
                 material.EnableKeyword("_ALPHAPREMULTIPLY_ON");
                 material.renderQueue = (int)UnityEngine.Rendering.RenderQueue.Transparent;
-                material.SetFloat("_IsTranslucen", (float)1);
+                material.SetFloat("_IsTranslucen", 1f);
                 break;
         }
     }

@@ -19,7 +19,6 @@ public class SeparateCtrl : MonoBehaviour
     {
         separateBut = ButMgr.Self.GetButByIndex(ButMgr.ButIndex.SeparateBut);
         separateBut.GetComponent<Button>().onClick.AddListener(ClickSeparateBut);
-        GameObject selectModel = OtherModelsMgr.Self.GetModelParent();
         childGameObject = ModelsMgr.Self.GetBonesList();
         anima = OtherModelsMgr.Self.GetModelParent().GetComponent<Animator>();
     }
