@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class t : MonoBehaviour
+public class PrintTransform : MonoBehaviour
 {
     void Start()
     {
